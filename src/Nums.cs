@@ -5,7 +5,7 @@ namespace LannoRia
     public class Nums
     {
         /// <summary>
-        /// Checks 0 to 3 and divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
+        /// Checks 0 to 3 and 5, and divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
         /// the form 6k+1 and 6k+5, because every other residue mod 6 shares a factor 2 or 3. For
         /// example, 49 has sq 7, and i = 6 tests 7 and returns false.
         /// </summary>
@@ -25,7 +25,7 @@ namespace LannoRia
             {
                 return true;
             }
-            else if (num == 3)
+            else if (num == 3 || num == 5)
             {
                 return true;
             }
