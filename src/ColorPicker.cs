@@ -156,6 +156,7 @@ namespace LannoRia
             { for (int y = 0; y < R.Height; y++)
                 { R.SetPixel(x, y, Color.FromArgb(x, color.G, color.B)); }
             }
+            if (panR.BackgroundImage != null) panR.BackgroundImage.Dispose();
             panR.BackgroundImage = R;
 
             Bitmap G = new Bitmap(panG.Width, panG.Height);
@@ -164,6 +165,7 @@ namespace LannoRia
                 for (int y = 0; y < G.Height; y++)
                 { G.SetPixel(x, y, Color.FromArgb(color.R, x, color.B)); }
             }
+            if (panG.BackgroundImage != null) panG.BackgroundImage.Dispose();
             panG.BackgroundImage = G;
 
             Bitmap B = new Bitmap(panB.Width, panB.Height);
@@ -172,6 +174,7 @@ namespace LannoRia
                 for (int y = 0; y < B.Height; y++)
                 { B.SetPixel(x, y, Color.FromArgb(color.R, color.G, x)); }
             }
+            if (panB.BackgroundImage != null) panB.BackgroundImage.Dispose();
             panB.BackgroundImage = B;
         }
         #region Mouse Events

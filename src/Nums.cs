@@ -5,7 +5,7 @@ namespace LannoRia
     public class Nums
     {
         /// <summary>
-        /// Checks 0 to 3 and 5, and divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
+        /// Checks numbers up to 3 and 5, and divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
         /// the form 6k+1 and 6k+5, because every other residue mod 6 shares a factor 2 or 3. For
         /// example, 49 has sq 7, and i = 6 tests 7 and returns false.
         /// </summary>
@@ -17,7 +17,7 @@ namespace LannoRia
             {
                 return false;
             }
-            else if (num == 1)
+            else if (num <= 1)
             {
                 return false;
             }
@@ -70,12 +70,13 @@ namespace LannoRia
             return value;
         }
         /// <summary>
-        /// Same bounds as nextPrime, searching downward, e.g. 10 gives 7.
+        /// Same bounds as nextPrime, searching downward, e.g. 10 gives 7. 2 also gives 2, as no prime
+        /// lies below it.
         /// </summary>
         public static long previousPrime(long num)
         {
             long value = num;
-            if (value < 2)
+            if (value <= 2)
             {
                 return 2;
             }

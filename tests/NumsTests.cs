@@ -10,7 +10,7 @@ namespace LannoRia.Tests
         {
             foreach (long p in new long[] { 2, 3, 5, 7, 11, 13, 29, 97, 7919 })
                 Assert.True(Nums.isPrime(p), p + " is prime");
-            foreach (long c in new long[] { 0, 1, 4, 9, 15, 25, 35, 49, 121, 169, 7921 })
+            foreach (long c in new long[] { -7, -1, 0, 1, 4, 9, 15, 25, 35, 49, 121, 169, 7921 })
                 Assert.False(Nums.isPrime(c), c + " is not prime");
         }
         [Fact]
@@ -20,6 +20,7 @@ namespace LannoRia.Tests
             Assert.Equal(11, Nums.nextPrime(7));
             Assert.Equal(5, Nums.previousPrime(7));
             Assert.Equal(3, Nums.previousPrime(5));
+            Assert.Equal(2, Nums.previousPrime(2));
             Assert.Equal(2, Nums.nextPrime(1));
             Assert.Equal(2, Nums.previousPrime(-8));
             Assert.Equal(9223372036854775783, Nums.nextPrime(long.MaxValue));
