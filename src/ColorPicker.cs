@@ -295,7 +295,7 @@ namespace LannoRia
         /// <summary>
         /// The OK result lets ShowDialog callers tell a Select click from closing the window.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSelect_Click(object sender, EventArgs e)
         {
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.Close();
@@ -355,7 +355,7 @@ namespace LannoRia
             this.btnSelect.TabIndex = 24;
             this.btnSelect.Text = "Select";
             this.btnSelect.UseVisualStyleBackColor = true;
-            this.btnSelect.Click += new System.EventHandler(this.button1_Click);
+            this.btnSelect.Click += new System.EventHandler(this.btnSelect_Click);
             // 
             // label4
             // 
