@@ -5,7 +5,7 @@ namespace LannoRia
     public class Nums
     {
         /// <summary>
-        /// Checks numbers up to 3 and 5, and divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
+        /// Answers 5 and every number up to 3 directly, and checks divisibility by 2, 3 and 5 first. It then trial-divides by numbers of
         /// the form 6k+1 and 6k+5, because every other residue mod 6 shares a factor 2 or 3. For
         /// example, 49 has sq 7, and i = 6 tests 7 and returns false.
         /// </summary>
@@ -13,11 +13,7 @@ namespace LannoRia
         {
             //http://en.wikipedia.org/wiki/Primality_test
             long sq = (long)Math.Sqrt(num);
-            if (num == 0)
-            {
-                return false;
-            }
-            else if (num <= 1)
+            if (num <= 1)
             {
                 return false;
             }
